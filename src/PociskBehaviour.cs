@@ -3,9 +3,7 @@ using UnityEngine;
 public class PociskBehaviour : MonoBehaviour {
 	private const float MAX_X_POS = 10f;
 	
-	/// <summary>
-	/// Units moved along x each frame; positive sends the bullet right, as the player fires it.
-	/// </summary>
+	// units along x each frame; positive is to the right, as the player fires
 	public float direction = 0.5f;
 	
 	private Transform t;
